@@ -6,8 +6,6 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.Drawing.Drawing2D;
 
-namespace Program
-{
     /// <summary>
     /// This is the map scene. It handles movement over two tile layers, scrolling, transfers
     /// between maps, tile effects and random encounters.
@@ -706,4 +704,3 @@ namespace Program
             }
         }
     }
-}

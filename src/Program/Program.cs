@@ -2,8 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 
-namespace Program
-{
     class TimerProgram
     {
         public static Random r = new Random();
@@ -419,4 +417,3 @@ namespace Program
              new Bitmap("player_1.png"),/*配列番号*/
     };
     }
-}

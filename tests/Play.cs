@@ -29,6 +29,20 @@ class Play : Program
         return new Play();
     }
 
+    // マップでエンカウントした状態から n 体の敵との戦闘を始める。敵の攻撃は外れず 4 + 攻撃力
+    public static Play Fight(int n, int hp = 100)
+    {
+        Play w = New();
+        w.Key(Keys.Space);
+        Map.HP = hp;
+        StatusBar.Update(hp);
+        MapTimer.r = new Roll(n - 1);
+        MapTimer.Battle_Flag = true;
+        w.TickUntil(() => BattleScene);
+        TimerProgram.r = new Roll(4);
+        return w;
+    }
+
     public void Key(params Keys[] keys)
     {
         foreach (Keys k in keys)
@@ -67,4 +81,12 @@ class Play : Program
     {
         return (int)typeof(StatusBar).GetField("HP", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
     }
+}
+
+// 決まった目を出す乱数
+class Roll : Random
+{
+    private int mValue;
+    public Roll(int value) { mValue = value; }
+    public override int Next(int min, int max) { return mValue; }
 }

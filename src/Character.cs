@@ -108,8 +108,8 @@ internal class Character : IDraw
             {
                 mHP -= _damage / 2;
                 DefenseTurn++;
-                // Defense ends after the second hit taken while defending; DefenseTurn is never
-                // reset in the shown code.
+                // Defense ends after the second hit taken while defending; the defend command
+                // sets DefenseTurn back to 0.
                 if (DefenseTurn == 2)
                     mDefense = false;
             }

@@ -188,6 +188,7 @@ internal class KeyAction
                 MessageLog.mAttack = true;
                 // Halves enemy damage until two hits have been taken.
                 Battle.mPlayer.mDefense = true;
+                Battle.mPlayer.DefenseTurn = 0;
 
                 // タイマー系処理のアニメーション関係のフラグを操作
                 TimerProgram.mMarkAnime = false;

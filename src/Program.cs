@@ -61,6 +61,7 @@ internal class Program : Form {
             // Any key on the title screen refills HP and MP, so a new run always starts at full
             // strength.
             Map.HP = Player_MHP;
+            StatusBar.Update(Map.HP);
             Battle.mPlayer.mHP = Player_MHP;
             Battle.mPlayer.mMP = Battle.mPlayer.mMMP;
         }

@@ -77,19 +77,24 @@ public class BattleTests
     }
 
     [Fact]
-    public void DefendHalvesTheNextTwoHits()
+    public void EachDefendHalvesTheNextTwoHits()
     {
         Play w = Play.Fight(2);
         int[] hit = Battle.mEnemy.Select(e => 4 + e.mAtk).ToArray();
-        w.Key(Keys.Down, Keys.Down, Keys.Return);
+        int hp = 100;
+        for (int i = 0; i < 3; i++)
+        {
+            w.Key(Keys.Down, Keys.Down, Keys.Return);
+            w.TickUntil(() => Battle.PlayerTurn);
+            Assert.Equal(hp -= hit[0] / 2, Battle.mPlayer.mHP);
+        }
+        w.Key(Keys.Return, Keys.Return);                            // 3 回目の防御の 2 撃目
         w.TickUntil(() => Battle.PlayerTurn);
-        w.Key(Keys.Return, Keys.Return);
-        w.TickUntil(() => Battle.PlayerTurn);
-        Assert.Equal(100 - 2 * (hit[0] / 2), Battle.mPlayer.mHP);
+        Assert.Equal(hp -= hit[0] / 2, Battle.mPlayer.mHP);
 
         w.Key(Keys.Return, Keys.Down, Keys.Return);
         w.TickUntil(() => Battle.PlayerTurn);
-        Assert.Equal(100 - 2 * (hit[0] / 2) - hit[1], Battle.mPlayer.mHP);
+        Assert.Equal(hp - hit[1], Battle.mPlayer.mHP);
     }
 
     [Fact]
@@ -124,7 +129,7 @@ public class BattleTests
     }
 
     [Fact]
-    public void LosingReturnsToTheTitle()
+    public void LosingReturnsToTheTitleWhereAKeyRestartsAtFullHP()
     {
         Play w = Play.Fight(1, 1);
         w.Key(Keys.Down, Keys.Down, Keys.Return);
@@ -133,6 +138,10 @@ public class BattleTests
         w.TickUntil(() => Program.TitleScene);
         Assert.False(Program.BattleScene);
         Assert.False(Result.Lose);
+
+        w.Key(Keys.Space);
+        Assert.Equal(100, Map.HP);
+        Assert.Equal(100, Play.Bar());
     }
 
     [Fact]

@@ -12,7 +12,6 @@ using Xunit;
 class Play : Program
 {
     static MethodInfo Timer = typeof(Program).GetMethod("timer", BindingFlags.NonPublic | BindingFlags.Instance);
-    public Bitmap Screen;
 
     // static の状態を起動直後に戻してから窓を作る (画像とスキルは読み込んだまま)
     public static Play New()
@@ -48,7 +47,7 @@ class Play : Program
         foreach (Keys k in keys)
         {
             OnKeyDown(new KeyEventArgs(k));
-            Draw();
+            Draw().Dispose();
         }
     }
 
@@ -57,7 +56,7 @@ class Play : Program
         for (int i = 0; i < n; i++)
         {
             Timer.Invoke(this, new object[] { tm, EventArgs.Empty });
-            Draw();
+            Draw().Dispose();
         }
     }
 
@@ -70,10 +69,10 @@ class Play : Program
 
     public Bitmap Draw()
     {
-        Screen = new Bitmap(ClientSize.Width, ClientSize.Height);
-        using (Graphics g = Graphics.FromImage(Screen))
+        Bitmap b = new Bitmap(ClientSize.Width, ClientSize.Height);
+        using (Graphics g = Graphics.FromImage(b))
             OnPaint(new PaintEventArgs(g, ClientRectangle));
-        return Screen;
+        return b;
     }
 
     // マップ上部のステータスバーが表示している HP

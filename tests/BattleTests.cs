@@ -145,13 +145,20 @@ public class BattleTests
     }
 
     [Fact]
-    public void AnEnemyWithFullMPDeals500Damage()
+    public void AnEnemyFilledWithMPByHitsDeals500Damage()
     {
         Play w = Play.Fight(1);
+        for (int i = 0; i < 300 && !(Battle.mEnemy[0].mName == "スライム" && Battle.mEnemy[0].mLV == 4); i++)
+            w = Play.Fight(1);
         Character e = Battle.mEnemy[0];
-        e.mMP = e.mMMP - 15;
-        w.Key(Keys.Return, Keys.Return);
-        Assert.True(e.mExplosion);
+        Assert.Equal(4, e.mLV);
+        while (e.mHP > 0 && !e.mExplosion)
+        {
+            w.Key(Keys.Return, Keys.Return);                        // 通常攻撃 1 回で MP 15
+            if (!e.mExplosion)
+                w.TickUntil(() => Battle.PlayerTurn);
+        }
+        Assert.True(e.mHP > 0 && e.mExplosion);
         w.TickUntil(() => Result.Lose);
         Assert.Equal(0, Battle.mPlayer.mHP);
         Assert.True(e.mExplosionImage);

@@ -24,11 +24,10 @@ internal class KeyAction
         // スキルを使っていないとき
         if (Battle.mMessageLog.mSkillIdx == -1)
         {
-            // A plain attack is handled as skill slot 0 for the group check below, so mSkillIdx is
-            // set to 0 here; damage still comes from mAtk and costs 0 MP.
+            // A plain attack keeps mSkillIdx at -1, so it always hits one enemy; damage comes
+            // from mAtk and costs 0 MP.
             d = Battle.mPlayer.mAtk;
             m = 0;
-            Battle.mMessageLog.mSkillIdx = 0;
         }
         // スキルを使ったとき
         else
@@ -46,7 +45,7 @@ internal class KeyAction
         Battle.mPlayer.mMP -= m;
 
         // グループ攻撃
-        if (SkillList.SkillNumberList[Battle.mMessageLog.mSkillIdx].All)
+        if (Battle.mMessageLog.mSkillIdx != -1 && SkillList.SkillNumberList[Battle.mMessageLog.mSkillIdx].All)
         {
             // Clears the list from the end so removals never shift an element that is still to be
             // visited.

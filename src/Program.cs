@@ -76,7 +76,7 @@ internal class Program : Form {
     // 描画
     protected override void OnPaint(PaintEventArgs e) {
         // Scenes draw into the fixed 900x600 buffer, never straight into the window.
-        Graphics g = Graphics.FromImage(mScreen);
+        using Graphics g = Graphics.FromImage(mScreen);
         // 描画サイズに合わせて拡大/縮小表示
         if (Map.HP <= 0)
             return;

@@ -37,10 +37,13 @@ public class BattleTests
     [Fact]
     public void AttackHitsTheChosenEnemyWhichFlashesAndStrikesBack()
     {
-        Play w = Play.Fight(1);
+        Play w = Play.Fight(2);
         Character e = Battle.mEnemy[0];
-        w.Key(Keys.Return, Keys.Return);
+        SkillList.SkillNumberList[0].All = true;        // 先頭のスキルが全体攻撃でも通常攻撃は 1 体だけ
+        try { w.Key(Keys.Return, Keys.Return); }
+        finally { SkillList.SkillNumberList[0].All = false; }
         Assert.Equal(e.mMHP - 20, e.mHP);
+        Assert.Equal(Battle.mEnemy[1].mMHP, Battle.mEnemy[1].mHP);
         Assert.False(Battle.PlayerTurn);
 
         bool flashed = false;

@@ -93,6 +93,8 @@ public class MapTests
         w.Key(Keys.Space, Keys.Right, Keys.Right, Keys.Right);
         Assert.Equal(80, Map.HP);
         Assert.Equal(80, Play.Bar());
+        w.Key(Keys.Z, Keys.Z);                  // メニューの開け閉めでは減らない
+        Assert.Equal(80, Map.HP);
         w.Key(Keys.Left, Keys.Left, Keys.Left, Keys.Left, Keys.Left, Keys.Left);
         Assert.Equal(100, Map.HP);
         Assert.Equal(100, Play.Bar());

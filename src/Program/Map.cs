@@ -166,6 +166,7 @@ using System.Drawing.Drawing2D;
                 if (mMX >= WIDTH / TileSize) mMX--;
                 if (mMY < 0) mMY++;
                 if (mMY >= HEIGHT / TileSize) mMY--;
+                if ((mMX == CharaX) && (mMY == CharaY)) return;
 
                 for (int i = 0; i < mMapNG.Length; i++)
                 {
@@ -311,6 +312,7 @@ using System.Drawing.Drawing2D;
             {
                 Map_BM[i] = bm.Clone(new Rectangle(TileSize * i, TileSize * bm_idx, TileSize, TileSize), bm.PixelFormat);
             }
+            bm.Dispose();
         }
 
         public void draw(Graphics g)
@@ -359,6 +361,7 @@ using System.Drawing.Drawing2D;
 
             Chara_BM = new Bitmap[1];
             Chara_BM[0] = bm.Clone(new Rectangle(TileSize * 0, TileSize * 0, TileSize, TileSize), bm.PixelFormat);
+            bm.Dispose();
         }
 
         public void draw(Graphics g)

@@ -208,8 +208,8 @@ using System.Windows.Forms;
                     }
 
                     // A skill that hits all enemies flashes every enemy in DamageEnemyArrayNumber.
-                    // Any other skill flashes only the selected enemy.
-                    if (SkillList.SkillNumberList[Battle.mMessageLog.mSkillIdx].All == true)
+                    // A plain attack or any other skill flashes only the selected enemy.
+                    if ((Battle.mMessageLog.mSkillIdx != -1) && (SkillList.SkillNumberList[Battle.mMessageLog.mSkillIdx].All == true))
                     {
                         for (int i = 0; i < KeyAction.DamageEnemyArrayNumber.Count; i++)
                         {
@@ -270,7 +270,7 @@ using System.Windows.Forms;
             }
 
             // The player flashes twice when hit. On the second completion, control returns to the
-            // player and the explosion image on enemy 0 is cleared.
+            // player and the explosion image on the enemy that struck is cleared.
             if (tm_Check5 == 1)
             {
                 if ((mPlayerFlashAnime == false) && (mPlayerFlashNumber < 2))
@@ -288,7 +288,7 @@ using System.Windows.Forms;
                     if (mPlayerFlashNumber == 2)
                     {
                         Battle.PlayerTurn = true;
-                        Battle.mEnemy[0].mExplosionImage = false;
+                        Battle.mEnemy[KeyAction.EnemyArrayNumber].mExplosionImage = false;
                         mMarkAnime = true;
                     }
                 }

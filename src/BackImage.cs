@@ -6,6 +6,6 @@ internal class BackImage : IDraw
     public void draw(Graphics g)
     {
         // Drawn at the fixed 900 by 600 window size, whatever the image's own size.
-        g.DrawImage(Resource.bm[0], 0, 0, 900, 600);
+        g.DrawImage(Resource.bm[0], 0, 0, Program.WIDTH, Program.HEIGHT);
     }
 }

@@ -380,7 +380,7 @@ using System.Drawing.Drawing2D;
             // This fills the 900x600 area white while the encounter flash flag is on.
             if (MapTimer.Battle_Flag_Flash)
             {
-                g.FillRectangle(sbWhite, 0, 0, 900, 600);
+                g.FillRectangle(sbWhite, 0, 0, Program.WIDTH, Program.HEIGHT);
             }
         }
     }

@@ -47,7 +47,7 @@ class TitleImage : IDraw
     public void draw(Graphics g)
     {
         //白色で全画面を塗りつぶす
-        g.FillRectangle(sbWhite, 0, 0, 900, 600);
+        g.FillRectangle(sbWhite, 0, 0, Program.WIDTH, Program.HEIGHT);
 
         //タイトル画面に表示されている文言の取得
         string text = "ゲームを開始するにはキーを押してください";

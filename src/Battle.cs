@@ -46,7 +46,7 @@ internal class Battle {
             // Picks a value from 1 to 3 for EnemyGenerate, which is expected to fill mEnemy and
             // mHPBar.
             int k = r.Next(0, 3) + 1;
-            EnemyGenerate eg = new EnemyGenerate(k);
+            new EnemyGenerate(k);
             mHPBar[0] = new HPBar(180, 150, mPlayer.mMHP, mPlayer.mHP, mPlayer.mMMP, mPlayer.mMP);
             // Draw order matters: enemies and bars go after the background and player but before
             // the result and message log, so they are drawn under those.

@@ -414,8 +414,7 @@ using System.Drawing.Drawing2D;
         {
             HPBar_X = 238;
 
-            Bitmap Flame = new Bitmap("Flame.png");
-            Flame_BM = Flame;
+            Flame_BM = new Bitmap("Flame.png");
 
             MHP = mhp;
             HP = hp;
@@ -597,8 +596,7 @@ using System.Drawing.Drawing2D;
         {
             p.LineJoin = LineJoin.Round;
 
-            Bitmap Icon = new Bitmap("charaIcon.png");
-            Icon_BM = Icon;
+            Icon_BM = new Bitmap("charaIcon.png");
 
             GetSkillList = new CommandList[SkillList.SkillNumberList.Length];
 
@@ -649,7 +647,7 @@ using System.Drawing.Drawing2D;
             SizeF HPSize = g.MeasureString(Map.HP.ToString() + " / " + Map.MHP.ToString(), f12);
             SizeF MPSize = g.MeasureString("100 / 100", f12);
             g.DrawString(Map.HP.ToString() + " / " + Map.MHP.ToString(), f12, sbWhite, 485 + 215, 125 + (12 - HPSize.Height / 2));
-            g.DrawString("100 / 100", f12, sbWhite, 485 + 215, 150 + (12 - HPSize.Height / 2));
+            g.DrawString("100 / 100", f12, sbWhite, 485 + 215, 150 + (12 - MPSize.Height / 2));
 
             if (ComList[0].Choose)
             {

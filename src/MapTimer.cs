@@ -22,7 +22,7 @@ class MapTimer
             //1～3
             int randDefault = r.Next(0, 3) + 1;
             //敵の配列番号0にステータスを代入
-            EnemyGenerate status = new EnemyGenerate(randDefault);
+            new EnemyGenerate(randDefault);
 
             //[0]hpバーは味方
             Battle.mHPBar[0] = new HPBar(180, 150, Battle.mPlayer.mMHP, Battle.mPlayer.mHP, Battle.mPlayer.mMMP, Battle.mPlayer.mMP);

@@ -16,7 +16,7 @@ using System.Windows.Forms;
         static public int tm_Check5 = 2;
         static public int tm_Check6 = 0;
 
-        static public int MarkNunber = 0;
+        static public int MarkNumber = 0;
 
         static public int mEnemyFlashNumber = 0;
         static public int mPlayerFlashNumber = 0;
@@ -46,9 +46,9 @@ using System.Windows.Forms;
             // open is touched.
             if (tm_Check0 == 4)
             {
-                // MarkNunber alternates 0 and 1, so the mark is cleared on one firing and redrawn
+                // MarkNumber alternates 0 and 1, so the mark is cleared on one firing and redrawn
                 // on the next.
-                switch (MarkNunber)
+                switch (MarkNumber)
                 {
                     case 0:
                         if ((MessageLog.mSkillChoice == false) && (MessageLog.mEnemyChoice == false))
@@ -66,7 +66,7 @@ using System.Windows.Forms;
                             MessageLog.mMark_EnemyChoice = "";
                         }
 
-                        MarkNunber = 1;
+                        MarkNumber = 1;
                         break;
 
 
@@ -86,7 +86,7 @@ using System.Windows.Forms;
                             MessageLog.mMark_EnemyChoice = "▶";
                         }
 
-                        MarkNunber = 0;
+                        MarkNumber = 0;
                         break;
                 }
 

@@ -13,8 +13,8 @@ internal class KeyAction
     public static List<int> DamageEnemyArrayNumber = new List<int>();
 
     // プレイヤーの攻撃
-    private float d;
-    private int m;
+    private float mDamage;
+    private int mPullMP;
     /// <summary>
     /// Resolves the player's attack on the chosen enemy or enemies, spends MP, and hands control to
     /// the timer-driven enemy turn.
@@ -26,23 +26,23 @@ internal class KeyAction
         {
             // A plain attack keeps mSkillIdx at -1, so it always hits one enemy; damage comes
             // from mAtk and costs 0 MP.
-            d = Battle.mPlayer.mAtk;
-            m = 0;
+            mDamage = Battle.mPlayer.mAtk;
+            mPullMP = 0;
         }
         // スキルを使ったとき
         else
         {
             // Rate already holds the final damage, the player's attack times the multiplier, fixed
             // when SkillList was first loaded.
-            d = SkillList.SkillNumberList[Battle.mMessageLog.mSkillIdx].Rate;
-            m = SkillList.SkillNumberList[Battle.mMessageLog.mSkillIdx].PullMP;
+            mDamage = SkillList.SkillNumberList[Battle.mMessageLog.mSkillIdx].Rate;
+            mPullMP = SkillList.SkillNumberList[Battle.mMessageLog.mSkillIdx].PullMP;
         }
 
         // mEnemyIdx counts only living enemies, so it is mapped through enemyidx to an index into
         // Battle.mEnemy.
         EnemyArrayNumber = Battle.mMessageLog.enemyidx[Battle.mMessageLog.mEnemyIdx];
 
-        Battle.mPlayer.mMP -= m;
+        Battle.mPlayer.mMP -= mPullMP;
 
         // グループ攻撃
         if (Battle.mMessageLog.mSkillIdx != -1 && SkillList.SkillNumberList[Battle.mMessageLog.mSkillIdx].All)
@@ -55,12 +55,12 @@ internal class KeyAction
             {
                 DamageEnemyArrayNumber.Add(Battle.mMessageLog.enemyidx[i]);
                 // Damage is truncated to int; for example a Rate of 15.0 deals 15.
-                Battle.mEnemy[Battle.mMessageLog.enemyidx[i]].Damage((int)d);
+                Battle.mEnemy[Battle.mMessageLog.enemyidx[i]].Damage((int)mDamage);
             }
         }
         // 単体攻撃
         else
-            Battle.mEnemy[EnemyArrayNumber].Damage((int)d);
+            Battle.mEnemy[EnemyArrayNumber].Damage((int)mDamage);
 
         //プレイヤーのターンを終了させて、攻撃判定をする
         Battle.PlayerTurn = false;
